@@ -1,0 +1,24 @@
+namespace DalteRio.Models
+{
+    /// <summary>
+    /// An Extra charged to the account of a room or reservation
+    /// </summary>
+    public class Extra
+    {
+        public int AccountID { get; set; }
+        public int RoomID { get; set; }
+        public string StockCode { get; set; }
+        public string Reference { get; set; }
+        public int Quantity { get; set; }
+        public decimal Amount { get; set; }
+
+        /// <summary>
+        /// The server's answer to an Extra
+        /// </summary>
+        public class Response
+        {
+            public bool Success { get; set; }
+            public string Message { get; set; }
+        }
+    }
+}

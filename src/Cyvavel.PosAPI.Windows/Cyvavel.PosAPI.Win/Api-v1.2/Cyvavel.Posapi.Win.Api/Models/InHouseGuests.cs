@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+
+namespace DalteRio.Models
+{
+    /// <summary>
+    /// Room and guest details for rooms that are in house
+    /// </summary>
+    public class InHouseGuests
+    {
+        public List<Room> Rooms { get; set; }
+
+        /// <summary>
+        /// A room and its guest
+        /// </summary>
+        public class Room
+        {
+            public int RoomID { get; set; }
+            public string RoomName { get; set; }
+            public int AccountID { get; set; }
+            public string GuestName { get; set; }
+            public DateTime ArrivalDate { get; set; }
+            public DateTime DepartureDate { get; set; }
+        }
+    }
+}
