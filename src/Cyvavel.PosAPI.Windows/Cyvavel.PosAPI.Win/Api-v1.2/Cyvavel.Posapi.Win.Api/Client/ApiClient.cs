@@ -26,8 +26,7 @@ namespace DalteRio.Client
 
         public InHouseGuests GetInHouseRooms(DateTime pStartDate, DateTime pEndDate)
         {
-            return Execute<InHouseGuests>("inhouse?startDate=" + pStartDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)
-                + "&endDate=" + pEndDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), Method.GET, null);
+            return Execute<InHouseGuests>(string.Format(CultureInfo.InvariantCulture, "inhouse?startDate={0:yyyy-MM-dd}&endDate={1:yyyy-MM-dd}", pStartDate, pEndDate), Method.GET, null);
         }
 
         public Extra.Response CreateExtra(string pAccountID, Extra pExtra)

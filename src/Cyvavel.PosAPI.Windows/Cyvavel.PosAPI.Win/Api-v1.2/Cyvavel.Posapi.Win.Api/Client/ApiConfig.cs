@@ -4,9 +4,9 @@ namespace DalteRio.Client
 {
     internal class ApiConfig
     {
-        public string BBID { get; private set; }
-        public string UserAgent { get; private set; }
-        public string ApiUrl { get; private set; }
+        public string BBID { get; }
+        public string UserAgent { get; }
+        public string ApiUrl { get; }
 
         public ApiConfig(string pBBID, string pUserAgent)
         {

@@ -1,8 +1,5 @@
 namespace DalteRio.Models
 {
-    /// <summary>
-    /// An Extra charged to the account of a room or reservation
-    /// </summary>
     public class Extra
     {
         public int AccountID { get; set; }
@@ -12,9 +9,6 @@ namespace DalteRio.Models
         public int Quantity { get; set; }
         public decimal Amount { get; set; }
 
-        /// <summary>
-        /// The server's answer to an Extra
-        /// </summary>
         public class Response
         {
             public bool Success { get; set; }

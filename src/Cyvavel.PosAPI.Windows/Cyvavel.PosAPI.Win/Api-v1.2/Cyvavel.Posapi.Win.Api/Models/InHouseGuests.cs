@@ -3,16 +3,10 @@ using System.Collections.Generic;
 
 namespace DalteRio.Models
 {
-    /// <summary>
-    /// Room and guest details for rooms that are in house
-    /// </summary>
     public class InHouseGuests
     {
         public List<Room> Rooms { get; set; }
 
-        /// <summary>
-        /// A room and its guest
-        /// </summary>
         public class Room
         {
             public int RoomID { get; set; }
