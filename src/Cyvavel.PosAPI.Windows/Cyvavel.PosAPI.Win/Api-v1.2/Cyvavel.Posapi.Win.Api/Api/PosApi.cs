@@ -47,7 +47,7 @@ namespace DalteRio.Api
                     return false;
                 }
 
-                System.Net.Dns.GetHostEntry(url.Host);
+                Dns.GetHostEntry(url.Host);
 
                 return true;
             }

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using RestSharp;
 using DalteRio.Models;
 
 namespace DalteRio.Client

@@ -1,5 +1,4 @@
 using System;
-using RestSharp;
 using DalteRio.Models;
 
 namespace DalteRio.Client
