@@ -101,9 +101,7 @@ namespace DalteRio.Api
                 throw new Exception("The End date may not exceed more than " + totalDaysHence + " days hence");
             }
 
-           
-                return mApiClient.GetInHouseRooms(startDate.Date, endDate.Date);
-           
+            return mApiClient.GetInHouseRooms(startDate.Date, endDate.Date);
         }
 
         /// <summary>
